@@ -155,11 +155,11 @@ public class HeyMan4 : MonoBehaviour
 			
 			if (Game4.self.result == Game4.RESULT.PERFECT)
 			{
-				SoundMgr.self.Play("SE_good");
+				SoundMgr.self.Play("SE_perfect");
 			}
 			else
 			{
-				SoundMgr.self.Play("SE_perfect");
+				SoundMgr.self.Play("SE_good");
 			}
 		}
 		else

@@ -307,7 +307,7 @@ public static class Levels
 		shop.coin = new UILabel[] { Label("coin", go) };
 		Button("Back", go, shop.Back);
 		Button("ShopOffer", go, shop.ShowOffer);
-		GameObject buy = Panel("buy", go);
+		GameObject buy = Panel("buy", go, false);
 		shop.plBuy = buy.GetComponent<UIPanel>();
 		shop.buyItem = Item("buyItem", buy, 0);
 		shop.btnOK = shop.buyItem.btnBuy = Button("Buy", buy, shop.Buy);

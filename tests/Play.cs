@@ -15,6 +15,12 @@ static class Play
 	public static string Start(int level, params string[] commands)
 	{
 		Player.Reset();
+		return Load(level, commands);
+	}
+
+	// Loads a level over what is saved, as a new start of the program would.
+	public static string Load(int level, params string[] commands)
+	{
 		output = new StringWriter();
 		Console.SetOut(output);
 		Player.Start(Levels.Build, level);

@@ -96,7 +96,7 @@ namespace UnityEngine
 					UILabel l => "label " + path + ": " + l.text,
 					UISprite s => "sprite " + path + ": " + s.spriteName + " (" + p.x + ", " + p.y + ")",
 					UI2DSprite s => "2dsprite " + path + ": " + s.sprite2D?.name,
-					UIButton b => "button " + path + ": " + (b.enabled && b.isEnabled ? "on " : "off ") + b.normalSprite,
+					UIButton b => "button " + path + ": " + (b.enabled && b.isEnabled ? "on" : "off") + (b.normalSprite == null ? "" : " " + b.normalSprite),
 					_ => null
 				};
 				if (line != null)
