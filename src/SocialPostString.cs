@@ -180,8 +180,6 @@ public class SocialPostString : MonoBehaviour
 				TextAsset textAsset = (TextAsset)Resources.Load (fileName);
 				string fileContent = textAsset.text;
         
-				// stringList keeps the lines of the last file loaded, Facebook after Twitter, and
-				// both random pickers use its length.
 				stringList = fileContent.Split ('\n');
         
 				for (int i = 0; i < stringList.Length; i++) {
@@ -216,10 +214,7 @@ public class SocialPostString : MonoBehaviour
 						socialPostString = twitterEnglishSocialString;
 				} 
 		
-				// The index comes from the line count of the last file, not from this list. Two
-				// lines are taken off, and the int maximum is excluded; with five lines this gives
-				// 0 to 2.
-				int index = UnityEngine.Random.Range (0, stringList.Length - 2);
+				int index = UnityEngine.Random.Range (0, socialPostString.Count);
 				return socialPostString [index];
 		}
 	
@@ -235,7 +230,7 @@ public class SocialPostString : MonoBehaviour
 						socialPostString = facebookEnglishSocialString;
 				}
 		
-				int index = UnityEngine.Random.Range (0, stringList.Length - 2);
+				int index = UnityEngine.Random.Range (0, socialPostString.Count);
 				return socialPostString [index];
 		}
 }

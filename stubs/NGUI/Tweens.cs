@@ -102,11 +102,7 @@ public class TweenAlpha : UITweener
 
 	protected override void OnUpdate(float factor, bool isFinished)
 	{
-		UIWidget widget = GetComponent<UIWidget>();
-		if (widget != null)
-		{
-			widget.alpha = Mathf.Lerp(from, to, animationCurve.Evaluate(factor));
-		}
+		GetComponent<UIWidget>().alpha = Mathf.Lerp(from, to, animationCurve.Evaluate(factor));
 	}
 }
 
@@ -117,11 +113,7 @@ public class TweenColor : UITweener
 
 	protected override void OnUpdate(float factor, bool isFinished)
 	{
-		UIWidget widget = GetComponent<UIWidget>();
-		if (widget != null)
-		{
-			widget.color = Color.Lerp(from, to, animationCurve.Evaluate(factor));
-		}
+		GetComponent<UIWidget>().color = Color.Lerp(from, to, animationCurve.Evaluate(factor));
 	}
 }
 
