@@ -73,9 +73,8 @@ public class Game : MonoBehaviour
 	void Start() {
 			Reset();
 
-			// This changes only the in-memory flag; it is not persisted here.
 			if(save.tutorial == 0) {
-				save.tutorial = 1;
+				save.TUTORIAL = 1;
 				view.ShowTutorial(true);
 			}
 			else
