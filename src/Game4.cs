@@ -124,12 +124,13 @@ public class Game4 : MonoBehaviour
 				continue;
 			}
 
-			if (data[i].index == 47)
+			if (data[i].index == 47 && i != 49)
 			{
 				StageData tmp = data[i];
 				data[i] = data[49];
 				data[49] = tmp;
-				continue;
+				// The entry brought here from slot 49 may be 45, so this slot is looked at again.
+				--i;
 			}
 		}
 	}

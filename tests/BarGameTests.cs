@@ -49,6 +49,17 @@ public class BarGameTests
 		Assert.False(g.view.tutorial.gameObject.activeSelf);
 	}
 
+	[Fact]
+	public void EveryShuffleStartsAtRow45AndEndsAtRow47()
+	{
+		for (int seed = 0; seed < 200; seed++)
+		{
+			UnityEngine.Random.InitState(seed);
+			Play.Start(2);
+			Assert.Equal((45, 47), (Game4.self.data[0].index, Game4.self.data[49].index));
+		}
+	}
+
 	[Theory]
 	[InlineData(3f, Game4.RESULT.PERFECT)]
 	[InlineData(40f, Game4.RESULT.GOOD)]
