@@ -43,6 +43,8 @@ public class BarGameTests
 		Assert.Equal(rows[45].Split(',')[3], g.view.lbFrom.text);
 		Assert.Equal(g.data[1].name, g.view.lbTo.text);
 		Assert.Equal("1", g.view.lbStage.text);
+		Assert.InRange(g.view.tfBar.duration, 0.8f, 1f);
+		Assert.Equal((10, 80), (g.view.perfect.width, g.view.good.width));
 		Assert.True(g.bStart);
 
 		Play.Load(2);

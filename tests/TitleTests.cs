@@ -109,6 +109,10 @@ public class TitleTests
 		Assert.True(shop.uis[1].count[0].activeSelf);
 		Assert.NotNull(shop.uis[1].count[1].GetComponent<TweenAlpha>());
 		Assert.False(shop.plBuy.gameObject.activeSelf);
+		Play.Do("click BuyItem0", "click Cancel");
+		Assert.False(shop.plBuy.gameObject.activeSelf);
+		Play.Do("click Back");
+		Assert.False(shop.gameObject.activeSelf);
 	}
 
 	[Theory]
@@ -145,6 +149,9 @@ public class TitleTests
 		Assert.Equal("restart", v.btnRestart.normalSprite);
 		Assert.Equal(4, PlayerPrefs.GetInt("stage"));
 		Assert.DoesNotContain("level", Play.Do("click StartGame"));
+		Assert.Equal("url https://game.nanoo.so/perfectworld\nurl http://games.example/heyman/heyman.html\ntapjoy ShowOffers\n",
+			Play.Do("click OpenNanu", "click HeyManGames", "click ShowOffers"));
+		Assert.True(Msg.self.pl.activeSelf);
 		Assert.Contains("level 2", Play.Do("wait 0.5", "click StartGame"));
 	}
 
