@@ -52,7 +52,7 @@ public static class Levels
 		man.AddComponent<UI2DSprite>();
 		man.AddComponent<SwtchSprite>().list = new Sprite[] { Resources.Load<Sprite>("man01"), Resources.Load<Sprite>("man02") };
 
-		ShopView shop = Shop(ui);
+		ShopView shop = Shop(ui, v.lbCoin);
 		v.shop = shop.GetComponent<UIPanel>();
 		v.buyShop = shop.plBuy;
 		v.social = Panel("social", ui).AddComponent<SocialView>();
@@ -89,7 +89,7 @@ public static class Levels
 		v.social = Panel("social", ui).AddComponent<SocialView>();
 		Button("HideSocial", v.social.gameObject, v.social.Hide);
 
-		ShopView shop = Shop(ui);
+		ShopView shop = Shop(ui, v.lbCoin);
 		shop.gameObject.SetActive(false);
 		v.shop = shop.GetComponent<UIPanel>();
 		v.buyShop = shop.plBuy;
@@ -291,7 +291,7 @@ public static class Levels
 		Popups(ui);
 	}
 
-	static ShopView Shop(GameObject parent)
+	static ShopView Shop(GameObject parent, UILabel lbCoin)
 	{
 		GameObject go = Panel("shop", parent);
 		ShopView shop = go.AddComponent<ShopView>();
@@ -302,9 +302,9 @@ public static class Levels
 			shop.items[i] = new ItemCost { cost = Steps(100, 100) };
 			shop.uis[i] = Item("item" + i, go, 200 - 150 * i);
 			shop.uis[i].GetComponent<UISprite>().spriteName = "upgrade_item" + i;
-			Button("BuyItem" + i, shop.uis[i].gameObject, buys[i]);
+			shop.uis[i].btnBuy = Button("BuyItem" + i, shop.uis[i].gameObject, buys[i]);
 		}
-		shop.coin = new UILabel[] { Label("coin", go) };
+		shop.coin = new UILabel[] { Label("coin", go), lbCoin };
 		Button("Back", go, shop.Back);
 		Button("ShopOffer", go, shop.ShowOffer);
 		GameObject buy = Panel("buy", go, false);

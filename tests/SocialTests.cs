@@ -82,8 +82,7 @@ public class SocialTests
 			{
 				Environment.SetEnvironmentVariable("LANG", langs[i]);
 				UnityEngine.Random.InitState(1);
-				// The empty piece after each file's last line break is malformed, logged and skipped.
-				Assert.Contains((twitter.Length + 1) + " Line is Error", Play.Start(2));
+				Assert.DoesNotContain("Line is Error", Play.Start(2));
 				SocialPostString post = Play.Find<SocialPostString>();
 				Assert.Equal(twitter.Select(v => v[i]).OrderBy(t => t), Enumerable.Range(0, 100).Select(n => post.GetRandomTwitterString()).Distinct().OrderBy(t => t));
 				Assert.Equal(facebook.Select(v => v[i]).OrderBy(t => t), Enumerable.Range(0, 100).Select(n => post.GetRandomFacebookString()).Distinct().OrderBy(t => t));

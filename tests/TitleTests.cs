@@ -94,10 +94,12 @@ public class TitleTests
 		Assert.StartsWith("android ShowPopupBanner\ninmobi loadInterstitial YOUR_INMOBI_INTERSTITIAL_ID\n", Play.Do("key Escape"));
 	}
 
-	[Fact]
-	public void BuyingAnUpgradeTakesItsCostAndSavesTheLevel()
+	[Theory]
+	[InlineData(0)]
+	[InlineData(3)]
+	public void BuyingAnUpgradeTakesItsCostAndSavesTheLevel(int level)
 	{
-		Play.Start(0, "click ShowShop", "click BuyItem1");
+		Play.Start(level, "click ShowShop", "click BuyItem1");
 		ShopView shop = Play.Find<ShopView>();
 		Assert.Equal("100", shop.buyItem.lbCost.text);
 		Play.Do("click Buy");
@@ -111,7 +113,7 @@ public class TitleTests
 		Assert.False(shop.plBuy.gameObject.activeSelf);
 		Play.Do("click BuyItem0", "click Cancel");
 		Assert.False(shop.plBuy.gameObject.activeSelf);
-		Play.Do("click Back");
+		Assert.Contains("/lbCoin: 900\n", Play.Do("click Back", "screen"));
 		Assert.False(shop.gameObject.activeSelf);
 	}
 
@@ -124,11 +126,16 @@ public class TitleTests
 		Player.Reset();
 		PlayerPrefs.SetInt("coin", coin);
 		PlayerPrefs.SetInt("lv0", lv);
-		Play.Load(0, "click ShowShop", "click BuyItem0");
-		UIUpgradeItem item = Play.Find<ShopView>().buyItem;
+		Play.Load(0, "click ShowShop");
+		UIUpgradeItem item = Play.Find<ShopView>().uis[0];
 		Assert.Equal(on, item.btnBuy.enabled && item.btnBuy.isEnabled);
+		Assert.Equal(lv == 10 ? "upgrade_max" : "upgrade_preview", item.btnBuy.normalSprite);
 		Assert.Equal(next, item.lbDesc[1].text);
-		Assert.Equal(on ? "" : "button Buy is disabled\n", Play.Do("click Buy"));
+		Assert.Equal(on ? "" : "button BuyItem0 is disabled\n", Play.Do("click BuyItem0"));
+		if (on)
+		{
+			Assert.Equal("button BuyItem0 is disabled\n", Play.Do("click Buy", "click BuyItem0"));
+		}
 	}
 
 	[Fact]
