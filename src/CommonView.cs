@@ -20,7 +20,7 @@ public abstract class CommonView : MonoBehaviour
 	public BoxCollider bcPause;
 	
 	List<UILabel> lbCoins = new List<UILabel>();
-	private TweenScale tsGameOver;
+	public TweenScale tsGameOver;
 
 	private void FindObjectByTag<T>(List<T> list, string tag) where T : Component
 	{
@@ -124,7 +124,8 @@ public abstract class CommonView : MonoBehaviour
 				btnVideo.enabled = false;
 				btnVideo.SetState(UIButtonColor.State.Disabled, true);
 				
-				remain.SetActive(true);
+				if (remain != null)
+					remain.SetActive(true);
 			}
 		}
 		

@@ -268,6 +268,8 @@ public static class Levels
 		v.rFrom = Sprite2D("rFrom", retry, -200);
 		v.rTo = Sprite2D("rTo", retry, 200);
 		v.spDead = Sprite("spDead", retry, "");
+		v.spGameOver = Sprite("spGameOver", view, "", 0, 0, false);
+		v.tsGameOver = Tween<TweenScale>(v.spGameOver.gameObject, 0.5f);
 
 		GameObject man = Go("man", ui);
 		HeyMan4 m = g.man = man.AddComponent<HeyMan4>();

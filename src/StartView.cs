@@ -46,6 +46,11 @@ public class StartView : MonoBehaviour
 		Invoke("LoadInmobiBanner", 0.1f);
 	}
 	
+	void OnDestroy()
+	{
+		FiveRocksUnity.FiveRocks.OnPlacementContentDismiss -= OnPlacementContentDismiss;
+	}
+	
 	void LoadInmobiBanner()
 	{
 		InMobiAndroid.init (inmobiBannerID, null);
@@ -152,6 +157,7 @@ public class StartView : MonoBehaviour
 		
 		if(loadInmobiAD)
 		{
+			loadInmobiAD = false;
 			InMobiAndroid.showInterstitial();
 		}
 	}

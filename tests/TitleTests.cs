@@ -76,6 +76,9 @@ public class TitleTests
 		Assert.True(Msg.self.pl.activeSelf);
 		Assert.Equal("Please wait a moment.", Msg.self.lb.text);
 		Assert.False(Play.Find<StartView>().social.gameObject.activeSelf);
+		FiveRocksUnity.FiveRocks.ShowPlacementContent("HeyMANGAME_Advertise");
+		Assert.EndsWith("inmobi showInterstitial\n", Play.Do("wait 1"));
+		Assert.DoesNotContain("showInterstitial", Play.Do("key Escape", "wait 1"));
 	}
 
 	[Theory]

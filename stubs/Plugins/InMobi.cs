@@ -26,7 +26,7 @@ public static class InMobiAndroid
 		Console.WriteLine("inmobi loadInterstitial " + id);
 	}
 
-	// Called every frame by the game: only a loaded interstitial shows, and only once.
+	// Only a loaded interstitial shows, and only once.
 	public static void showInterstitial()
 	{
 		if (loaded)

@@ -125,6 +125,10 @@ namespace UnityEngine
 			}
 			else if (obj is Component c)
 			{
+				if (c.awoken)
+				{
+					Message(c, "OnDestroy");
+				}
 				c.gameObject.components.Remove(c);
 				all.Remove(c);
 				routines.RemoveAll(r => r.owner == c);
