@@ -21,9 +21,9 @@ public class CustomGooglePlay : MonoBehaviour
 		
 		save.Load();
 		string leaderBoard = string.Empty;
-		string conboBoard = string.Empty;
+		string comboBoard = string.Empty;
 		leaderBoard = HeyManSocial.GetInstance().androidLeaderBoardName;
-		conboBoard = HeyManSocial.GetInstance().androidLeaderBoardComboName;
+		comboBoard = HeyManSocial.GetInstance().androidLeaderBoardComboName;
 	}
 
 	public void SendResult(int score) {

@@ -107,7 +107,7 @@ public class Game : MonoBehaviour
 		dmgIndex = 0;
 		remainFever = 0;
 		TIME = Common.time;
-		InitBlcok();
+		InitBlock();
 		view.UpdateBlocks();	
 		view.ShowResult(false);
 
@@ -137,7 +137,7 @@ public class Game : MonoBehaviour
 		StartGame();
 	}
 	
-	void InitBlcok() {
+	void InitBlock() {
 		list.Clear();
 		// The first row is blank so play starts on an empty row.
 		list.Add(new Block());
@@ -370,7 +370,7 @@ public class Game : MonoBehaviour
 			bFever = true;
 			feverTime = Common.feverTime + save.lv[1] * Common.addFeverTime;
 			// Rebuilds every row so all new blocks are fever blocks.
-			InitBlcok();
+			InitBlock();
 		}	
 	}
 	

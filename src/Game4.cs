@@ -43,9 +43,9 @@ public class Game4 : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		foreach (StageData stage in Game4Data.self.data)
+		foreach (StageData row in Game4Data.self.data)
 		{
-			data.Add(stage);
+			data.Add(row);
 		}
 		
 		Reset();

@@ -20,7 +20,7 @@ public class ResultView : MonoBehaviour
 	int best;
 	SaveData save = new SaveData();
 	CustomGooglePlay gp;
-	string inmobiInterstialID = "YOUR_INMOBI_INTERSTITIAL_ID";
+	string inmobiInterstitialID = "YOUR_INMOBI_INTERSTITIAL_ID";
 	
 	void Awake()
 	{
@@ -53,7 +53,7 @@ public class ResultView : MonoBehaviour
 		save.addCount--;
 		if(save.addCount <= 0)
 		{
-			InMobiAndroid.loadInterstitial(inmobiInterstialID);
+			InMobiAndroid.loadInterstitial(inmobiInterstitialID);
 			save.addCount = 3;
 		}
 		
@@ -109,7 +109,7 @@ public class ResultView : MonoBehaviour
 				AndroidJavaClass jc = new AndroidJavaClass(Common.packageName);
 				AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("instance");
 				jo.Call("ShowPopupBanner");
-				InMobiAndroid.loadInterstitial(inmobiInterstialID);
+				InMobiAndroid.loadInterstitial(inmobiInterstitialID);
 			}
 	#elif UNITY_IOS
 			else if(Common.banner)

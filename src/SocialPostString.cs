@@ -14,13 +14,13 @@ public class SocialPostString : MonoBehaviour
 
 		private List<string> twitterEnglishSocialString;
 
-		private List<string> twitterJapanessSocialString;
+		private List<string> twitterJapaneseSocialString;
 
 		private List<string> twitterKoreanSocialString;
 
 		private List<string> facebookEnglishSocialString;
 	
-		private List<string> facebookJapanessSocialString;
+		private List<string> facebookJapaneseSocialString;
 	
 		private List<string> facebookKoreanSocialString;
 	
@@ -157,11 +157,11 @@ public class SocialPostString : MonoBehaviour
 		void Start ()
 		{
 				twitterEnglishSocialString = new List<string> ();
-				twitterJapanessSocialString = new List<string> ();
+				twitterJapaneseSocialString = new List<string> ();
 				twitterKoreanSocialString = new List<string> ();
 		
 				facebookEnglishSocialString = new List<string> ();
-				facebookJapanessSocialString = new List<string> ();
+				facebookJapaneseSocialString = new List<string> ();
 				facebookKoreanSocialString = new List<string> ();
 		
 				makeSocialStringList (false, twitterFileName);
@@ -188,11 +188,11 @@ public class SocialPostString : MonoBehaviour
             
 						if (values.Length == 3) {
 								if (!isFacebook) {
-										twitterJapanessSocialString.Add (values [1]);
+										twitterJapaneseSocialString.Add (values [1]);
 										twitterKoreanSocialString.Add (values [0]);
 										twitterEnglishSocialString.Add (values [2]);
 								} else {
-										facebookJapanessSocialString.Add (values [1]);
+										facebookJapaneseSocialString.Add (values [1]);
 										facebookKoreanSocialString.Add (values [0]);
 										facebookEnglishSocialString.Add (values [2]);
 								}
@@ -207,7 +207,7 @@ public class SocialPostString : MonoBehaviour
 				List<string> socialPostString = new List<string> ();
 		
 				if (Application.systemLanguage.ToString () == "Japanese") {
-						socialPostString = twitterJapanessSocialString;
+						socialPostString = twitterJapaneseSocialString;
 				} else if (Application.systemLanguage.ToString () == "Korean") {
 						socialPostString = twitterKoreanSocialString;
 				} else {
@@ -223,7 +223,7 @@ public class SocialPostString : MonoBehaviour
 				List<string> socialPostString = new List<string> ();
 		
 				if (Application.systemLanguage.ToString () == "Japanese") {
-						socialPostString = facebookJapanessSocialString;
+						socialPostString = facebookJapaneseSocialString;
 				} else if (Application.systemLanguage.ToString () == "Korean") {
 						socialPostString = facebookKoreanSocialString;
 				} else {

@@ -11,7 +11,7 @@ public class StartView : MonoBehaviour
 	public string adURL = "https://play.google.com/store/apps/details?id=com.example.perfectworld";
 	bool loadInmobiAD;
 	string inmobiBannerID = "YOUR_INMOBI_BANNER_ID";
-	string inmobiInterstialID = "YOUR_INMOBI_INTERSTITIAL_ID";
+	string inmobiInterstitialID = "YOUR_INMOBI_INTERSTITIAL_ID";
 
 	void OnPlacementContentDismiss(string placement, FiveRocksUnity.FiveRocksActionRequest actionRequest) {
 		loadInmobiAD = true;
@@ -41,8 +41,8 @@ public class StartView : MonoBehaviour
 		Invoke("GetTapPoint", 0.5f);
 		
 		loadInmobiAD = false;
-		InMobiAndroid.init (inmobiInterstialID, null);
-		InMobiAndroid.loadInterstitial(inmobiInterstialID);
+		InMobiAndroid.init (inmobiInterstitialID, null);
+		InMobiAndroid.loadInterstitial(inmobiInterstitialID);
 		Invoke("LoadInmobiBanner", 0.1f);
 	}
 	
@@ -108,7 +108,7 @@ public class StartView : MonoBehaviour
 		Define.self.OpenNanu();
 	}
 
-	void ShowBaner()
+	void ShowBanner()
 	{
 		SystemLanguage systemLanguage = Application.systemLanguage;
 		switch(systemLanguage)
@@ -151,7 +151,7 @@ public class StartView : MonoBehaviour
 				AndroidJavaClass jc = new AndroidJavaClass(Common.packageName);
 				AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("instance");
 				jo.Call("ShowPopupBanner");
-				InMobiAndroid.loadInterstitial(inmobiInterstialID);
+				InMobiAndroid.loadInterstitial(inmobiInterstitialID);
 			}
 		}
 		
@@ -182,7 +182,7 @@ public class StartView : MonoBehaviour
 	{
 		if(!able) return;
 		
-		ShowBaner();
+		ShowBanner();
 	}
 
 	public void Advertise()

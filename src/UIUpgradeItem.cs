@@ -21,7 +21,7 @@ public class UIUpgradeItem : MonoBehaviour {
 			{
 				// Removes any blinking alpha tween left by SetTweenAlpha before the pip is shown
 				// or hidden.
-				Destory(count[i]);
+				DestroyTween(count[i]);
 				count[i].SetActive(true);
 			}
 			lbCost.text = string.Empty;
@@ -34,7 +34,7 @@ public class UIUpgradeItem : MonoBehaviour {
 
 			for (int i=0; i < 10; ++i) 
 			{
-				Destory(count[i]);
+				DestroyTween(count[i]);
 				if(i < lv) count[i].SetActive(true);
 				else count[i].SetActive(false);
 			}
@@ -72,7 +72,7 @@ public class UIUpgradeItem : MonoBehaviour {
 		spName.spriteName = name;
 	}
 
-	void Destory(GameObject obj)
+	void DestroyTween(GameObject obj)
 	{
 		TweenAlpha tween = obj.GetComponent<TweenAlpha>();
 		if(tween == null) return;

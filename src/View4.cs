@@ -87,10 +87,10 @@ public class View4 : CommonView {
 			lbRTo.fontSize = 35;
 		}
 
-		HidePannels();
+		HidePanels();
 	}
 
-	void HidePannels()
+	void HidePanels()
 	{
 		control.gameObject.SetActive(false);
 		retry.gameObject.SetActive(false);
@@ -135,7 +135,7 @@ public class View4 : CommonView {
 
 	public void NewGame()
 	{
-		HidePannels();
+		HidePanels();
 		tutorial.gameObject.SetActive(false);
 		StartCoroutine("StartGame");
 	}
