@@ -13,22 +13,15 @@ public class CustomGooglePlay : MonoBehaviour
 	public int[] tower;
 	public int[] villian;
 
-	public CustomGooglePlay()
-	{
-	}
-
 	public void SendResult() {
 		
 		save.Load();
-		string leaderBoard = string.Empty;
-		string comboBoard = string.Empty;
-		leaderBoard = HeyManSocial.GetInstance().androidLeaderBoardName;
-		comboBoard = HeyManSocial.GetInstance().androidLeaderBoardComboName;
+		string leaderBoard = HeyManSocial.GetInstance().androidLeaderBoardName;
+		string comboBoard = HeyManSocial.GetInstance().androidLeaderBoardComboName;
 	}
 
 	public void SendResult(int score) {
-		string leaderBoard = string.Empty;
-		leaderBoard = HeyManSocial.GetInstance().androidLeaderBoardName;
+		string leaderBoard = HeyManSocial.GetInstance().androidLeaderBoardName;
 		HeyManSocial.GetInstance().SendReportScore(score, leaderBoard);
 	}
 	
@@ -67,19 +60,15 @@ public class CustomGooglePlay : MonoBehaviour
 	/// returns an empty string and callers then send nothing.
 	/// </summary>
 	private string CheckTable(int val, int[] arr, int start) {
-		string result = string.Empty;
 		for(int i=0; i<arr.Length; i++) {
 			if(val == arr[i]) {
-				result = HeyManSocial.GetInstance().androidAchivementIDArray[start+i];
-				return result;
+				return HeyManSocial.GetInstance().androidAchivementIDArray[start+i];
 			}
 		}
-		return result;
+		return string.Empty;
 	}
 	
 	public void SendAchivement(int index) {
-		string str = string.Empty;
-		str = HeyManSocial.GetInstance().androidAchivementIDArray[index];
-		HeyManSocial.GetInstance().SendReportAchivementByHashKey(str);
+		HeyManSocial.GetInstance().SendReportAchivementByHashKey(HeyManSocial.GetInstance().androidAchivementIDArray[index]);
 	}
 }

@@ -428,10 +428,8 @@ public class Game : MonoBehaviour
 		if(score > dmgData[dmgIndex].score)
 			dmgIndex++;
 			
-		float real = dmgData[dmgIndex].damage;
-		
 		// Drain scales with the current damage rate.
-		time -= Time.deltaTime * real;
+		time -= Time.deltaTime * dmgData[dmgIndex].damage;
 		view.ApplyTime();
 		
 		// GameOver clears bStart, so it starts only once.

@@ -89,12 +89,12 @@ public class HeyMan4 : MonoBehaviour
 		
 		// Half the jump time, waited twice so the skip button and background change come at the
 		// midpoint.
-		yield return new WaitForSeconds(jump.time-jump.time/2f);
+		yield return new WaitForSeconds(jump.time/2f);
 		
 		Game4.self.view.btnSkip.gameObject.SetActive(true);
 		Game4.self.view.SetBackGround();
 		
-		yield return new WaitForSeconds(jump.time-jump.time/2f);
+		yield return new WaitForSeconds(jump.time/2f);
 		
 		f.bFollow = false;
 		// The camera holds at the upper limit once the jump finishes.

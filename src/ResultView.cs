@@ -81,8 +81,6 @@ public class ResultView : MonoBehaviour
 		elapsed += Time.deltaTime;
 		if(elapsed >= 1)
 		{
-			SaveData save = new SaveData();
-			
 			bAble = true;
 		}
 	}

@@ -150,8 +150,7 @@ public class SocialPostString : MonoBehaviour
 		private static byte[] StringToUTF8ByteArray (string _string)
 		{
 				UTF8Encoding encoding = new UTF8Encoding ();
-				byte[] tempByteArray = encoding.GetBytes (_string);
-				return tempByteArray;
+				return encoding.GetBytes (_string);
 		}
 	
 		void Start ()
@@ -204,7 +203,7 @@ public class SocialPostString : MonoBehaviour
 	
 		public string GetRandomTwitterString ()
 		{
-				List<string> socialPostString = new List<string> ();
+				List<string> socialPostString;
 		
 				if (Application.systemLanguage.ToString () == "Japanese") {
 						socialPostString = twitterJapaneseSocialString;
@@ -220,7 +219,7 @@ public class SocialPostString : MonoBehaviour
 	
 		public string GetRandomFacebookString ()
 		{
-				List<string> socialPostString = new List<string> ();
+				List<string> socialPostString;
 		
 				if (Application.systemLanguage.ToString () == "Japanese") {
 						socialPostString = facebookJapaneseSocialString;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-[RequireComponent(typeof(AudioSource))][RequireComponent(typeof(AudioSource))]
+[RequireComponent(typeof(AudioSource))]
 public class SoundMgr : MonoBehaviour {
 	public AudioSource bgm;
 	public AudioSource effect;

@@ -110,8 +110,7 @@ public class StartView : MonoBehaviour
 
 	void ShowBanner()
 	{
-		SystemLanguage systemLanguage = Application.systemLanguage;
-		switch(systemLanguage)
+		switch(Application.systemLanguage)
 		{
 		case SystemLanguage.Japanese:
 		{
@@ -123,8 +122,7 @@ public class StartView : MonoBehaviour
 
 	void HideBanner()
 	{
-		SystemLanguage systemLanguage = Application.systemLanguage;
-		switch(systemLanguage)
+		switch(Application.systemLanguage)
 		{
 		case SystemLanguage.Japanese:
 		{

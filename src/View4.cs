@@ -254,8 +254,8 @@ public class View4 : CommonView {
 		to.color = new Color(0.07f, 0.07f, 0.07f, 1.0f);
 		to.MakePixelPerfect();
 
-		lbFrom.text = f.name.ToString();
-		lbTo.text = t.name.ToString();
+		lbFrom.text = f.name;
+		lbTo.text = t.name;
 	}
 
 	public void SetBackGround()
@@ -264,7 +264,7 @@ public class View4 : CommonView {
 		from.sprite2D = t.sprite;
 		from.MakePixelPerfect();
 		from.color = new Color(0.07f, 0.07f, 0.07f, 1.0f);
-		lbFrom.text = t.name.ToString();
+		lbFrom.text = t.name;
 	}
 
 	public void ShowControl()
