@@ -129,7 +129,7 @@ public abstract class CommonView : MonoBehaviour
 			}
 		}
 		
-		// The coin button is enabled against Common.useCoin, but CoinContinue always deducts 200.
+		// The coin button is enabled against Common.useCoin, the price CoinContinue deducts.
 		if (coin >= Common.useCoin)
 		{
 			if (btnCoin != null)
@@ -160,7 +160,7 @@ public abstract class CommonView : MonoBehaviour
 
 	public void CoinContinue()
 	{
-		Game4.self.save.coin -= 200;
+		Game4.self.save.coin -= Common.useCoin;
 		ApplyCoins();
 		
 		ShowContinue();
@@ -175,9 +175,8 @@ public abstract class CommonView : MonoBehaviour
 			return;
 		}
 		
-		// A video continue refills the free count to 10 and is ignored while any free count
-		// remains.
-		free = 10;
+		// A video continue refills the free count and is ignored while any free count remains.
+		free = Common.freeCount;
 		
 		PlayerPrefs.SetInt("free", free);
 		

@@ -34,15 +34,15 @@ public class CustomGooglePlay : MonoBehaviour
 
 		// Offsets into androidAchivementIDArray: combo IDs start at 0, tower at 7, heyPoint at 14,
 		// villian at 21, so each table holds at most seven entries.
-		str = CheckTable(_score, tower, 50 - 43);
+		str = CheckTable(_score, tower, 7);
 		if(str != string.Empty)
 			HeyManSocial.GetInstance().SendReportAchivementByHashKey(str);
 		
-		str = CheckTable(_point, heyPoint, 57 - 43);
+		str = CheckTable(_point, heyPoint, 14);
 		if(str != string.Empty)
 			HeyManSocial.GetInstance().SendReportAchivementByHashKey(str);
 		
-		str = CheckTable(_villain, villian, 64 - 43);
+		str = CheckTable(_villain, villian, 21);
 		if(str != string.Empty)
 			HeyManSocial.GetInstance().SendReportAchivementByHashKey(str);
 		

@@ -12,12 +12,12 @@ public class UIUpgradeItem : MonoBehaviour {
 	public void Init(int lv, int cost, int money, string name)
 	{
 		// Level 10 is the cap: all ten pips are lit and no cost is shown.
-		if(lv == 10)
+		if(lv == Common.maxLV)
 		{
 			spName.spriteName = "upgrade_max";
 			lbLV[0].text = "LV 10";
 			lbLV[1].text = "MAX";
-			for (int i=0; i < 10; ++i) 
+			for (int i=0; i < Common.maxLV; ++i) 
 			{
 				// Removes any blinking alpha tween left by SetTweenAlpha before the pip is shown
 				// or hidden.
@@ -32,7 +32,7 @@ public class UIUpgradeItem : MonoBehaviour {
 			lbLV[0].text = "LV " + lv.ToString();
 			lbLV[1].text = "LV " + (lv+1).ToString();
 
-			for (int i=0; i < 10; ++i) 
+			for (int i=0; i < Common.maxLV; ++i) 
 			{
 				DestroyTween(count[i]);
 				if(i < lv) count[i].SetActive(true);
